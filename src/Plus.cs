@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Plus : MonoBehaviour 
+{
+	void Start () 
+	{
+	
+	}
+
+
+	void Update () 
+	{
+	
+	}
+}
