@@ -50,6 +50,8 @@ public class CountDown : MonoBehaviour {
 			// A new coroutine starts every frame, so each one acts on the state 2 seconds after it
 			// began.
 			StartCoroutine(CountDownStart());
+			// The scale pulses from 1 to 3 and back each second; the coroutines read it after Update.
+			transform.localScale = Vector3.one * (2 - Mathf.Cos(Time.time * 2 * Mathf.PI));
 		}
 	}
 

@@ -22,6 +22,7 @@ public class CoverTouch : MonoBehaviour
 			tap.SetActive(false);
 			menu.SetActive(true);
 			title.SetActive(false);
+			titlemove.move = true;
 
 		}
 	}

@@ -34,9 +34,6 @@ public class EnemyCtr : MonoBehaviour {
 	{
 		if(bisCollision)
 		{
-			// JumpPos grows by 5 units per second until it reaches 1, then falls at the same rate.
-			JumpPos += Time.deltaTime * f_jumpPower;
-
 			// First Enter
 			if(bisJump == false)
 			{
@@ -50,6 +47,9 @@ public class EnemyCtr : MonoBehaviour {
 					f_jumpPower = -5.0f;
 				}
 			}
+
+			// JumpPos grows by 5 units per second until it reaches 1, then falls at the same rate.
+			JumpPos += Time.deltaTime * f_jumpPower;
 			
 			// Landing is detected against the starting local height, which also ends the collision
 			// state.

@@ -150,8 +150,8 @@ public class GameManager : MonoBehaviour {
 		AdmobTest.GetInstance.Hide ();
 		AdmobTest.GetInstance.DestroyAdmob ();
 		player = GameObject.Find("Player");
-		PlayerInit ();
 		StageInit ();
+		PlayerInit ();
 		//Bool
 		b_isRingSpawn = true;
 		b_isDrumSpawn = true;
@@ -239,11 +239,6 @@ public class GameManager : MonoBehaviour {
 
 	}
 	
-	/// <summary>
-	/// Called from Start before StageInit, so Stage is still 0 here and matches none of the
-	/// branches. The player keeps the inspector values of playerSpeed and playerJump on every
-	/// stage.
-	/// </summary>
 	void PlayerInit()
 	{
 		if(Stage == 2||Stage == 5||Stage == 8||Stage == 11||Stage == 14||Stage == 17||Stage == 20

@@ -40,7 +40,7 @@ public class NGUIBtnMgr : MonoBehaviour
 			if(GameData.GetInstance.COIN >= 0 && coincheck)
 			{
 				//특정 Heart 위치로 이동
-				if(GameData.GetInstance.COIN <= 5)
+				if(GameData.GetInstance.COIN < 5)
 				{
 					CoinMove.transform.position 
 					= coin[GameData.GetInstance.COIN].transform.position;
@@ -55,6 +55,7 @@ public class NGUIBtnMgr : MonoBehaviour
 			}
 
 			CoinMove.SetActive(true);
+			CoinMove.transform.position = Vector3.MoveTowards(CoinMove.transform.position, button.transform.position, Time.deltaTime * 5);
 
 			//Start버튼위치와 Heart사이의 거리
 			distance = Vector3.Distance(button.transform.position 

@@ -272,6 +272,25 @@ public class PlayerCtr : MonoBehaviour
 		}
 	}
 	
+	// Receivers of the control buttons (BtnCtr): true on press, false on release.
+	void Forward(bool isPressed)
+	{
+		TouchKey(isPressed ? 2 : 0);
+	}
+
+	void Back(bool isPressed)
+	{
+		TouchKey(isPressed ? 1 : 0);
+	}
+
+	void Jump(bool isPressed)
+	{
+		if(isPressed)
+		{
+			TouchKey(3);
+		}
+	}
+	
 	private void PlayerMove()
 	{
 		if(b_Goal == false)
