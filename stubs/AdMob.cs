@@ -21,12 +21,10 @@ public enum GADInAppResolution { RESOLUTION_SUCCESS }
 
 public class CEvent
 {
-	public readonly string name;
 	public readonly object data;
 
-	public CEvent(string name, object data)
+	public CEvent(object data)
 	{
-		this.name = name;
 		this.data = data;
 	}
 }
@@ -115,7 +113,7 @@ public class AndroidAdMobController
 		{
 			if (listener.Key == eventName)
 			{
-				listener.Value(new CEvent(eventName, data));
+				listener.Value(new CEvent(data));
 			}
 		}
 	}

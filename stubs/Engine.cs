@@ -63,10 +63,9 @@ namespace UnityEngine
 		{
 			foreach (GameObject o in objects.ToArray())
 			{
-				if (!o.transform.root.gameObject.kept)
+				if (!o.destroyed && !o.transform.root.gameObject.kept)
 				{
-					o.destroyed = true;
-					objects.Remove(o);
+					Remove(o);
 				}
 			}
 			Application.loadedLevelName = scene;

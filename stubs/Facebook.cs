@@ -9,7 +9,7 @@ namespace FB
 	{
 	}
 
-	public enum IfNotExist { AddNew, ReturnNull }
+	public enum IfNotExist { AddNew }
 
 	public class IOSFacebook : MonoBehaviour, IFacebook
 	{
@@ -42,7 +42,7 @@ namespace FB
 				Object.DontDestroyOnLoad(holder);
 			}
 			T component = holder.GetComponent<T>();
-			if (component == null && ifNotExist == IfNotExist.AddNew)
+			if (component == null)
 			{
 				component = holder.AddComponent<T>();
 			}

@@ -1,5 +1,5 @@
 // Stand-in for Unity's 2D physics (Rigidbody2D, BoxCollider2D): gravity, forces applied over one
-// fixed step, bodies that come to rest on top of solid boxes, and the messages sent when a collision
+// fixed step to bodies of mass 1, bodies that come to rest on top of solid boxes, and the messages sent when a collision
 // or a trigger overlap begins.
 using System.Collections.Generic;
 using System.Linq;
@@ -9,8 +9,6 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float mass = 1;
-		public float gravityScale = 1;
 		public bool isKinematic;
 		internal Vector2 force;
 
@@ -94,7 +92,7 @@ namespace UnityEngine
 			HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 			foreach (Rigidbody2D body in bodies.Values.Where(b => b != null && !b.isKinematic).Distinct().ToList())
 			{
-				body.velocity = body.velocity + body.force * (dt / body.mass) + new Vector2(0, gravity * body.gravityScale * dt);
+				body.velocity = body.velocity + body.force * dt + new Vector2(0, gravity * dt);
 				body.force = new Vector2(0, 0);
 				body.transform.position += new Vector3(body.velocity.x, body.velocity.y) * dt;
 				foreach (BoxCollider2D own in boxes.Where(b => !b.isTrigger && bodies[b] == body))

@@ -479,11 +479,6 @@ namespace UnityEngine
 		{
 			return min >= max ? min : generator.Next(min, max);
 		}
-
-		public static float Range(float min, float max)
-		{
-			return min + (float)generator.NextDouble() * (max - min);
-		}
 	}
 
 	public static class Time
@@ -638,11 +633,6 @@ namespace UnityEngine
 		public void SetBool(string name, bool value)
 		{
 			(bools ??= new Dictionary<string, bool>())[name] = value;
-		}
-
-		public bool GetBool(string name)
-		{
-			return bools != null && bools.TryGetValue(name, out bool value) && value;
 		}
 	}
 

@@ -1,18 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class EndTests
 {
-	static PlayerCtr Player()
-	{
-		return Play.Get<PlayerCtr>("Player");
-	}
-
-	static GameManager Manager()
-	{
-		return Play.Get<GameManager>("GameManager");
-	}
-
 	[Fact]
 	public void DeadZoneKillsAndContinueClearsTheMapWithItsPenalties()
 	{
@@ -60,6 +51,8 @@ public class EndTests
 		Play.Start("GameStage", d => { d.Stage = 4; d.Score = 300; d.HiScore = 200; });
 		Manager().playerTriggerDie = false;
 		Play.Do("wait 4", "press Forward", "wait 83");
+		Assert.Equal(110, Manager().meter);
+		Assert.Contains("0\n10\n20\n30\n40\n50\n60\n70\n80\n90\n100\n110\n", Play.output.ToString().Replace("\r", ""));
 		Assert.True(Player().b_Goal);
 		Assert.True(Play.At("Player").x > -5);
 		Assert.True(Player().StageClear);

@@ -56,6 +56,16 @@ static class Play
 		return Find(name).transform.position;
 	}
 
+	public static PlayerCtr Player()
+	{
+		return Get<PlayerCtr>("Player");
+	}
+
+	public static GameManager Manager()
+	{
+		return Get<GameManager>("GameManager");
+	}
+
 	public static string Music()
 	{
 		return Get<AudioSource>("Main Camera").clip.name;

@@ -1,19 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class PlayTests
 {
-	static PlayerCtr Player()
-	{
-		return Play.Get<PlayerCtr>("Player");
-	}
-
-	static GameManager Manager()
-	{
-		return Play.Get<GameManager>("GameManager");
-	}
-
 	// A stage whose player dies of nothing, to watch the world go by.
 	static void Immortal(int stage)
 	{
@@ -63,16 +54,6 @@ public class PlayTests
 		Transform ring = GameObject.Find("Ring(Clone)").transform;
 		Assert.Equal(count, ring.childCount);
 		Assert.InRange(ring.GetChild(1).localPosition.x - ring.GetChild(0).localPosition.x, 30f / count - 3, 30f / count + 3);
-	}
-
-	[Fact]
-	public void MarkersCountTenMetresUpToTheFinishThenTheGoalComes()
-	{
-		Immortal(1);
-		Play.Do("wait 4", "press Forward", "wait 54");
-		Assert.Equal(80, Manager().meter);
-		Assert.NotNull(GameObject.Find("Goal(Clone)"));
-		Assert.Contains("0\n10\n20\n30\n40\n50\n60\n70\n80\n", Play.output.ToString().Replace("\r", ""));
 	}
 
 	// Puts a copy of one of the stage's prefabs on the player, once SetObj has laid it out.

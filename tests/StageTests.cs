@@ -1,13 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class StageTests
 {
-	static PlayerCtr Player()
-	{
-		return Play.Get<PlayerCtr>("Player");
-	}
-
 	[Theory]
 	[InlineData(1, 0f, 0f, 2f, "pet_stage", "Pet", -1.8f, 3f)]
 	[InlineData(2, -2.5f, 1.8f, 0f, "solo_stage", "PlayerSolo", -0.1f, 2.5f)]
