@@ -115,7 +115,7 @@ public static class Scenes
 		manager.lbGold = Label("GoldCount", null, 3, 2.5f).GetComponent<UILabel>();
 		manager.RingObj = Set("Ring", 0, p => Point(Make("ring", p)));
 		manager.DrumObj = Carrier("Drum", 0, -25, p => Box(Make("drum", p), 0.8f, 0.8f, true, "DeadZone"));
-		manager.GoldObj = Carrier("Gold", 0, -25, p => Box(Make("Gold_item", p), 0.6f, 0.6f, true, "Untagged").AddComponent<GetGold>().gold = 5);
+		manager.GoldObj = Carrier("Gold", 0, -25, p => Box(Make("Gold_item", p, 5), 0.6f, 0.6f, true, "Untagged").AddComponent<GetGold>().gold = 5);
 		manager.EnemyObj = Set("Enemy", 0, p => Enemy(Make("enemy", p), "Enemy"));
 		manager.MutantEnemyObj = Carrier("MutantEnemy", 2, -25, p => Enemy(Make("mutant", p), "MutantEnemy"));
 		manager.BallObj = Set("Ball", 1, p => Ball(Make("ball", p)));
