@@ -14,7 +14,7 @@ namespace UnityEngine
 		public const float step = 0.02f;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string), (MethodInfo, bool)> methods = new Dictionary<(Type, string), (MethodInfo, bool)>();
 		static readonly List<Object> doomed = new List<Object>();
 		internal static string pendingLevel, guiText;
 		internal static int frame;
@@ -167,9 +167,9 @@ namespace UnityEngine
 
 		static void RunDue(MonoBehaviour b)
 		{
-			if (!b.gameObject.activeInHierarchy || b.destroyed)
+			if (!b.gameObject.activeInHierarchy || b.dying || b.gameObject.dying)
 			{
-				// As in Unity, an inactive object's coroutines stop.
+				// As in Unity, the coroutines of an inactive or destroyed object stop.
 				b.routines.Clear();
 				return;
 			}
@@ -228,23 +228,24 @@ namespace UnityEngine
 		internal static bool Call(Component target, string name, object value)
 		{
 			Type type = target.GetType();
-			MethodInfo method;
-			if (!methods.TryGetValue((type, name), out method))
+			(MethodInfo method, bool takesValue) found;
+			if (!methods.TryGetValue((type, name), out found))
 			{
-				for (Type t = type; method == null && t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+				for (Type t = type; found.method == null && t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
 				{
-					method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					found.method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 						.FirstOrDefault(m => m.Name == name && m.GetParameters().Length <= 1);
 				}
-				methods[(type, name)] = method;
+				found.takesValue = found.method != null && found.method.GetParameters().Length == 1;
+				methods[(type, name)] = found;
 			}
-			if (method == null)
+			if (found.method == null)
 			{
 				return false;
 			}
 			try
 			{
-				method.Invoke(target, method.GetParameters().Length == 1 ? new[] { value } : null);
+				found.method.Invoke(target, found.takesValue ? new[] { value } : null);
 			}
 			catch (TargetInvocationException e)
 			{
