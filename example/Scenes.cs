@@ -122,7 +122,12 @@ public static class Scenes
 		manager.MeterPanelObj = Engine.Prefab(Mover(Make("MeterPanel"), 1));
 		manager.GoalObj = Carrier("Goal", 0, -100, Goal);
 		manager.Goal2Obj = Carrier("Goal2", 0, -100, Goal);
-		manager.Goal3Obj = Carrier("Goal3", 0, -100, Goal);
+		// The ball stages' goal brings a floor level with the top of the ball (y -0.6) to walk on.
+		manager.Goal3Obj = Carrier("Goal3", 0, -100, root =>
+		{
+			Goal(root);
+			Box(Make("GoalGround", root, 5, 0.9f), 20, 1, false, "Ground");
+		});
 		manager.StageClearObj = Engine.Prefab(Make("StageClear"));
 
 		Sprite("Combo", null, 0, 1.5f, "combo_0").AddComponent<ComboSystem>();

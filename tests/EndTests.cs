@@ -68,6 +68,21 @@ public class EndTests
 	}
 
 	[Fact]
+	public void BallStageGoalClearsTheStageWithThePlayerAlive()
+	{
+		Play.Start("GameStage", d => d.Stage = 3);
+		Play.Do("wait 4");
+		Manager().meter = Manager().i_finishMeter;
+		Play.Do("wait 0.02");
+		Object.Destroy(GameObject.Find("Ball(Clone)"));
+		Play.Do("press Forward", "wait 12");
+		Assert.True(Player().StageClear);
+		Assert.False(Player().bisPlayerDie);
+		Assert.Equal("clear", Play.Music());
+		Assert.True(Play.Find("ScoreBoard").activeSelf);
+	}
+
+	[Fact]
 	public void DeathWithinTheSecondAfterTheGoalCancelsTheClear()
 	{
 		Play.Start("GameStage");

@@ -124,6 +124,18 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void EnemySetSpawningOnTheMutantEnemyLeavesTheGameRunning()
+	{
+		Play.Start("GameStage", d => d.Stage = 2);
+		Play.Do("wait 4");
+		Transform mutant = GameObject.Find("MutantEnemy(Clone)").transform;
+		mutant.position = new Vector3(10, -0.5f);
+		GameObject.Find("Enemy(Clone)").transform.position = new Vector3(-21, -0.5f);
+		Play.Do("wait 0.1", "press Forward", "wait 1");
+		Assert.InRange(mutant.position.x, 4, 6);
+	}
+
+	[Fact]
 	public void IncomingBallKillsThePlayerRidingOne()
 	{
 		Play.Start("GameStage", d => d.Stage = 3);
