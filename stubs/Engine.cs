@@ -159,8 +159,8 @@ namespace UnityEngine
 			return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 		}
 
-		// A script whose object is destroyed earlier in the frame gets no more calls in it.
-		static bool Live(MonoBehaviour b)
+		// A script or collider whose object is destroyed earlier in the frame takes no more part in it.
+		internal static bool Live(Behaviour b)
 		{
 			return b.enabled && !b.dying && !b.gameObject.dying && b.gameObject.activeInHierarchy;
 		}

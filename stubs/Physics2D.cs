@@ -86,9 +86,7 @@ namespace UnityEngine
 
 		internal static void Step(float dt)
 		{
-			// As for scripts, a collider whose object is destroyed earlier in the frame takes no part.
-			List<BoxCollider2D> boxes = Engine.objects.Where(o => o.activeInHierarchy && !o.dying)
-				.SelectMany(o => o.components.OfType<BoxCollider2D>()).Where(b => b.enabled && !b.dying).ToList();
+			List<BoxCollider2D> boxes = Engine.objects.SelectMany(o => o.components.OfType<BoxCollider2D>()).Where(Engine.Live).ToList();
 			Dictionary<BoxCollider2D, Rigidbody2D> bodies = boxes.ToDictionary(b => b, b => b.body);
 			HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 			foreach (Rigidbody2D body in bodies.Values.Where(b => b != null && !b.isKinematic).Distinct().ToList())
