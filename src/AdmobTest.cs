@@ -21,7 +21,7 @@ public class AdmobTest : MonoBehaviour
 		{
 			if(instance == null)
 			{
-				instance = new AdmobTest();
+				instance = new GameObject("AdmobTest").AddComponent<AdmobTest>();
 			}
 			return instance;
 		}
@@ -29,6 +29,7 @@ public class AdmobTest : MonoBehaviour
 	
 	void Awake()
 	{
+		instance = this;
 		// Kept across scene loads so Update can react to each scene change.
 		DontDestroyOnLoad(gameObject);
 		
@@ -83,7 +84,7 @@ public class AdmobTest : MonoBehaviour
 	{
 		if (banner != null)
 		{
-			Hide();
+			DestroyAdmob();
 			banner = null;
 		}
 	}
@@ -92,7 +93,7 @@ public class AdmobTest : MonoBehaviour
 	{
 		if (banner != null)
 		{
-			Hide();
+			DestroyAdmob();
 			banner = null;
 		}
 		
@@ -160,6 +161,15 @@ public class AdmobTest : MonoBehaviour
 	}
 	#endregion
 	
+	// A banner destroyed for a game is made again when Main opens.
+	void OnLevelWasLoaded(int level)
+	{
+		if(banner == null && Application.loadedLevelName == "Main")
+		{
+			CreateBanner();
+		}
+	}
+
 	void Update() 
 	{
 		// Checked every frame; any scene other than these three leaves the banner as it is.

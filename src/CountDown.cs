@@ -27,7 +27,7 @@ public class CountDown : MonoBehaviour {
 	}
 
 
-	void OnEable()
+	void OnEnable()
 	{
 		Count = 2;
 		isCnt = false;

@@ -25,7 +25,7 @@ public class EnemyCtr : MonoBehaviour {
 		bisCollision = false;
 
 		initPos = transform.localPosition.y;
-		JumpPos = 0;
+		JumpPos = initPos;
 		f_jumpPower = 0;
 		bisJump = false;
 	}
@@ -42,13 +42,14 @@ public class EnemyCtr : MonoBehaviour {
 			}
 			else
 			{
-				if(JumpPos >= 1.0f)
+				if(JumpPos >= initPos + 1.0f)
 				{
 					f_jumpPower = -5.0f;
 				}
 			}
 
-			// JumpPos grows by 5 units per second until it reaches 1, then falls at the same rate.
+			// JumpPos grows by 5 units per second until it is 1 above the start, then falls at the
+			// same rate.
 			JumpPos += Time.deltaTime * f_jumpPower;
 			
 			// Landing is detected against the starting local height, which also ends the collision
@@ -64,8 +65,8 @@ public class EnemyCtr : MonoBehaviour {
 			bisJump = false;
 		}
 
-		// Height is rewritten every frame, so JumpPos (starting at 0, not initPos) controls the y
-		// position even when idle.
+		// Height is rewritten every frame, so JumpPos (starting at initPos) controls the y position
+		// even when idle.
 		transform.localPosition = new Vector3(transform.localPosition.x, JumpPos, transform.localPosition.z);
 	}
 

@@ -518,8 +518,6 @@ public class GameManager : MonoBehaviour {
 			{
 				instBeforeEnemyObj = instEnemyObj;
 			}
-			// Above stage 14, ObjNum is not set here, so the prefab keeps whatever value it last
-			// had.
 			if(Stage <= 14)
 			{
 				EnemyObj.GetComponent<SetObj>().ObjNum = (int)f_rnd + 1;
@@ -528,6 +526,7 @@ public class GameManager : MonoBehaviour {
 			}
 			else
 			{
+				EnemyObj.GetComponent<SetObj>().ObjNum = (int)f_rnd + 1;
 				EnemyObj.GetComponent<SetObj>().firstValue = 4;
 				EnemyObj.GetComponent<SetObj>().SecondValue = 8;
 			}

@@ -29,7 +29,7 @@ public class LocalMoveloop : MonoBehaviour {
 		{
 			// Looping pieces jump back to f_CreatePosX with y reset to 0; others are removed.
 			if(b_isLoop == true)
-				transform.localPosition = new Vector3(f_CreatePosX, 0.0f, transform.position.z);
+				transform.localPosition = new Vector3(f_CreatePosX, 0.0f, transform.localPosition.z);
 			else
 				Destroy(gameObject);
 		}

@@ -53,9 +53,14 @@ public class PlayerCtr : MonoBehaviour
 	[HideInInspector]
 	public int FeverCnt;
 
+	// Kept while all four are active, as Init must reach those that Start has hidden.
+	private GameObject playerOnPet, pet, playerSolo, playerball;
 	void Awake ()
 	{
-		
+		playerOnPet = GameObject.Find ("PlayerOnPet");
+		pet = GameObject.Find ("Pet");
+		playerSolo = GameObject.Find ("PlayerSolo");
+		playerball = GameObject.Find ("Playerball");
 	}
 	
 	private float backSpeed = 1.0f;
@@ -161,10 +166,10 @@ public class PlayerCtr : MonoBehaviour
 		case 26:
 		case 29:
 			e_playerSet = playerSet.PLAYERSOLO;
-			GameObject.Find ("PlayerOnPet").SetActive(false);
-			GameObject.Find ("Pet").SetActive(false);
-			GameObject.Find ("PlayerSolo").SetActive(true);
-			GameObject.Find ("Playerball").SetActive(false);
+			playerOnPet.SetActive(false);
+			pet.SetActive(false);
+			playerSolo.SetActive(true);
+			playerball.SetActive(false);
 			animPlayer = GameObject.Find("PlayerSolo").GetComponent<Animator>();
 			break;
 			
@@ -180,10 +185,10 @@ public class PlayerCtr : MonoBehaviour
 		case 25:
 		case 28:
 			e_playerSet = playerSet.PLAYERONPET;
-			GameObject.Find ("PlayerOnPet").SetActive(true);
-			GameObject.Find ("Pet").SetActive(true);
-			GameObject.Find ("PlayerSolo").SetActive(false);
-			GameObject.Find ("Playerball").SetActive(false);
+			playerOnPet.SetActive(true);
+			pet.SetActive(true);
+			playerSolo.SetActive(false);
+			playerball.SetActive(false);
 			animPlayer = GameObject.Find("Pet").GetComponent<Animator>();
 			break;
 			
@@ -199,10 +204,10 @@ public class PlayerCtr : MonoBehaviour
 		case 27:
 		case 30:
 			e_playerSet = playerSet.PLAYERSOLO;
-			GameObject.Find ("PlayerOnPet").SetActive(false);
-			GameObject.Find ("Pet").SetActive(false);
-			GameObject.Find ("PlayerSolo").SetActive(true);
-			GameObject.Find ("Playerball").SetActive(true);
+			playerOnPet.SetActive(false);
+			pet.SetActive(false);
+			playerSolo.SetActive(true);
+			playerball.SetActive(true);
 			animPlayer = GameObject.Find("PlayerSolo").GetComponent<Animator>();
 			break;
 		}

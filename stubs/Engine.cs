@@ -1,6 +1,6 @@
 // The host's side of the Unity stand-in: what Unity's player does around the scripts. The host
-// registers scenes by name, loads them, runs frames at a fixed step and hands in the player's input;
-// example/ and the tests drive it.
+// registers scenes by name, loads them (then OnLevelWasLoaded), runs frames at a fixed step and
+// hands in the player's input; example/ and the tests drive it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -75,6 +75,10 @@ namespace UnityEngine
 			foreach (GameObject o in objects.ToArray())
 			{
 				AwakeTree(o);
+			}
+			foreach (MonoBehaviour b in Behaviours().Where(Live))
+			{
+				Call(b, "OnLevelWasLoaded", scenes.Keys.ToList().IndexOf(scene));
 			}
 		}
 

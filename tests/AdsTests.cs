@@ -21,7 +21,9 @@ public class AdsTests
 		Assert.True(ads.isInterstitialLoaded);
 		Play.Do("tap", "click Start", "wait 1.5");
 		Assert.Equal("GameStage", Application.loadedLevelName);
-		Assert.False(banner.IsVisible);
+		Assert.Empty(ads.banners);
+		Play.Do("gui back", "wait 0.1");
+		Assert.True(ads.banners.Values.Single().IsVisible);
 	}
 
 	[Fact]

@@ -112,15 +112,17 @@ public class PlayTests
 	public void MutantEnemyHopsOverAnEnemyThatItPushesBack()
 	{
 		Play.Start("GameStage", d => d.Stage = 2);
+		Manager().MutantEnemyObj.transform.GetChild(0).localPosition = new Vector3(0, 0.5f);
 		Play.Do("wait 4", "press Forward");
 		Transform enemy = Play.Find("enemy").transform, mutant = Play.Find("mutant").transform;
+		Assert.Equal(0.5f, mutant.localPosition.y, 2);
 		mutant.root.position = enemy.position + new Vector3(1.2f, 0);
 		float enemyX = enemy.localPosition.x;
 		Play.Do("wait 0.35");
 		Assert.Equal(enemyX + 0.06f, enemy.localPosition.x, 2);
-		Assert.True(mutant.localPosition.y > 0.5f);
+		Assert.True(mutant.localPosition.y > 1);
 		Play.Do("wait 0.5");
-		Assert.Equal(0, mutant.localPosition.y, 2);
+		Assert.Equal(0.5f, mutant.localPosition.y, 2);
 	}
 
 	[Fact]
