@@ -76,9 +76,10 @@ namespace UnityEngine
 			{
 				AwakeTree(o);
 			}
+			int level = scenes.Keys.ToList().IndexOf(scene);
 			foreach (MonoBehaviour b in Behaviours().Where(Live))
 			{
-				Call(b, "OnLevelWasLoaded", scenes.Keys.ToList().IndexOf(scene));
+				Call(b, "OnLevelWasLoaded", level);
 			}
 		}
 
