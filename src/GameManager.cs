@@ -417,13 +417,12 @@ public class GameManager : MonoBehaviour {
 	}
 	void RingSpawn()
 	{
-		float f_rnd;
 		// Stage is an int, so Stage / 3 truncates before 0.67 is added. Stage 7 gives 2.67, ObjNum
 		// 3. From stage 12 the value reaches 4, so ObjNum stays at 5.
-		f_rnd = Stage / 3 + 0.67f;
-		if(f_rnd >= 4)
+		float f_objNum = Stage / 3 + 0.67f;
+		if(f_objNum >= 4)
 		{
-			f_rnd = 4;
+			f_objNum = 4;
 		}
 		if(b_isRingSpawn)
 		{
@@ -435,7 +434,7 @@ public class GameManager : MonoBehaviour {
 				instBeforeRingObj = instRingObj;
 			}
 			
-			RingObj.GetComponent<SetObj>().ObjNum = (int)f_rnd + 1;
+			RingObj.GetComponent<SetObj>().ObjNum = (int)f_objNum + 1;
 			// Stages up to 13 pass 10 and 10 to SetObj; later stages pass 4 and 8. The enemy and
 			// ball spawners use the same pair with limits of 14 and 15.
 			if(Stage <= 13)
@@ -502,13 +501,12 @@ public class GameManager : MonoBehaviour {
 	}
 	void EnemySpawn()
 	{
-		float f_rnd;
 		// With 0.34 added, stage 2 gives 0.34, ObjNum 1, and stage 14 gives 4.34, clamped to 4,
 		// ObjNum 5.
-		f_rnd = (Stage) / 3 + 0.34f;
-		if(f_rnd >= 4)
+		float f_objNum = Stage / 3 + 0.34f;
+		if(f_objNum >= 4)
 		{
-			f_rnd = 4;
+			f_objNum = 4;
 		}
 		if(b_isEnemySpawn)
 		{
@@ -520,13 +518,13 @@ public class GameManager : MonoBehaviour {
 			}
 			if(Stage <= 14)
 			{
-				EnemyObj.GetComponent<SetObj>().ObjNum = (int)f_rnd + 1;
+				EnemyObj.GetComponent<SetObj>().ObjNum = (int)f_objNum + 1;
 				EnemyObj.GetComponent<SetObj>().firstValue = 10;
 				EnemyObj.GetComponent<SetObj>().SecondValue = 10;
 			}
 			else
 			{
-				EnemyObj.GetComponent<SetObj>().ObjNum = (int)f_rnd + 1;
+				EnemyObj.GetComponent<SetObj>().ObjNum = (int)f_objNum + 1;
 				EnemyObj.GetComponent<SetObj>().firstValue = 4;
 				EnemyObj.GetComponent<SetObj>().SecondValue = 8;
 			}
@@ -566,13 +564,12 @@ public class GameManager : MonoBehaviour {
 	}
 	void BallSpawn()
 	{
-		float f_rnd;
 		// Integer division with no offset. Stage 3 gives ObjNum 2, and stages 12 and up give
 		// ObjNum 5.
-		f_rnd = Stage / 3;
-		if(f_rnd >= 4)
+		float f_objNum = Stage / 3;
+		if(f_objNum >= 4)
 		{
-			f_rnd = 4;
+			f_objNum = 4;
 		}
 		if(b_isBallSpawn)
 		{
@@ -582,7 +579,7 @@ public class GameManager : MonoBehaviour {
 				instBeforeBallObj = instBallObj;
 			}
 			
-			BallObj.GetComponent<SetObj>().ObjNum = (int)f_rnd + 1;
+			BallObj.GetComponent<SetObj>().ObjNum = (int)f_objNum + 1;
 			if(Stage <= 15)
 			{
 				BallObj.GetComponent<SetObj>().firstValue = 10;
@@ -754,18 +751,12 @@ public class GameManager : MonoBehaviour {
 	
 	void CurrentScore()
 	{
-		int score;
-		score = GameData.GetInstance.Score;
-		
-		lbScore.text = "SCORE : " + score.ToString();
+		lbScore.text = "SCORE : " + GameData.GetInstance.Score.ToString();
 		lbHiScore.text = "HISCORE : " + GameData.GetInstance.HiScore.ToString();
 	}
 	void CurrentGold()
 	{
-		int gold;
-		gold = GameData.GetInstance.Gold;
-		
-		lbGold.text = gold.ToString();
+		lbGold.text = GameData.GetInstance.Gold.ToString();
 	}
 	//public method
 	public void ContinuePress()
@@ -880,8 +871,7 @@ public class GameManager : MonoBehaviour {
 				meter = 0;
 			}
 			//Score
-			int score;
-			score = GameData.GetInstance.Score;
+			int score = GameData.GetInstance.Score;
 			// Subtracts the penalty from the score, stopping at zero.
 			score -= i_penaltyScore;
 			if(score <= 0)
@@ -898,11 +888,8 @@ public class GameManager : MonoBehaviour {
 			playerCtr.FeverCnt = 0;
 
 			//Continue Heart--
-			int Heart;
-			Heart = GameData.GetInstance.MyHeart;
 			// The heart count is lowered with no lower bound here.
-			Heart--;
-			GameData.GetInstance.MyHeart = Heart;
+			GameData.GetInstance.MyHeart--;
 			if(Stage == 3 || Stage == 6 || Stage == 9 || Stage == 12 || Stage == 15 || Stage == 18 || 
 			   Stage == 21 || Stage == 24 || Stage == 27 || Stage == 30) {
 				// Ball stages (multiples of 3) also reset the ball through the object named
