@@ -11,7 +11,7 @@ public class MyCoin : MonoBehaviour
 
 	int RechargeTimeSec;
 
-	private long TimeY2K;
+	private long YearSec;
 	private bool checkHeartFlag, checkTimeFlag;
 
 	//하트 아이콘 이미지
@@ -31,7 +31,7 @@ public class MyCoin : MonoBehaviour
 		//체크하기 위해서 설정되는 변수들
 
 		//1년
-		TimeY2K = 31536000;
+		YearSec = 31536000;
 
 		//하트를 생성하는데 걸리는 시간
 		RechargeTimeSec = 1800;
@@ -53,11 +53,11 @@ public class MyCoin : MonoBehaviour
 				//두개의 시간차를 다구해서 현재 시간에서 게임 중단시간
 				//까지의 차이를 뺸 값이 게임하지 않은 시간
 
-				int num = (int)(WhatTimeNow() - LoadLastTime());
+				int passedSec = (int)(WhatTimeNow() - LoadLastTime());
 
 		
 				//나누어서 나눈 몫이 증가되어야 할 하트 갯수
-				GameData.GetInstance.COIN += num / RechargeTimeSec;
+				GameData.GetInstance.COIN += passedSec / RechargeTimeSec;
 
 				//몫이 5가 넘어가게 생성 됐다면 
 				//COIN을 5로 고정시키고 default Time으로 설저
@@ -77,15 +77,14 @@ public class MyCoin : MonoBehaviour
 				{
 					//COIN이 5가 넘지 않을때
 					//나머지를 default Time에 삭감함
-					GameData.GetInstance.TimeCountDown -= num % RechargeTimeSec;
+					GameData.GetInstance.TimeCountDown -= passedSec % RechargeTimeSec;
 
 					//중간에 나머지가 음수 일때 로직
 					//횟수에 따라 나머지가 음수가 나올 수 있기 때문에
 					//default Time - 음수 값을 더해줌 (증가되는 효과)
 					if(GameData.GetInstance.TimeCountDown < 0)
 					{
-						int su = GameData.GetInstance.TimeCountDown;
-						GameData.GetInstance.TimeCountDown = RechargeTimeSec + su;
+						GameData.GetInstance.TimeCountDown += RechargeTimeSec;
 					}
 				}
 
@@ -203,90 +202,88 @@ public class MyCoin : MonoBehaviour
 	long LoadLastTime()
 	{
 		//저장된 데이터의 년,월,일,시,분,초
-		long year = GameData.GetInstance.LastYear * TimeY2K;
-		long month = NewMoon(1) * 86400;
+		long year = GameData.GetInstance.LastYear * YearSec;
+		long month = DaysBeforeMonth(1) * 86400;
 		long day = GameData.GetInstance.LastDay * 86400;
 		long hour = GameData.GetInstance.LastHour * 3600;
 		long min = GameData.GetInstance.LastMin * 60;
 		long sec = GameData.GetInstance.LastSec;
 		
-		long TotalTime = year+month+day+hour+min+sec;
-		return TotalTime;
+		return year+month+day+hour+min+sec;
 	}
 
 	long WhatTimeNow()
 	{
 		//현재 년,월,일,시,분,초
-		long year = System.DateTime.Now.Year * TimeY2K;
-		long month = NewMoon(0) * 86400;
+		long year = System.DateTime.Now.Year * YearSec;
+		long month = DaysBeforeMonth(0) * 86400;
 		long day = System.DateTime.Now.Day * 86400;
 		long hour = System.DateTime.Now.Hour * 3600;
 		long min = System.DateTime.Now.Minute * 60;
 		long sec = System.DateTime.Now.Second;
 		
-		long TotalTime = year+month+day+hour+min+sec;
-		return TotalTime;
+		return year+month+day+hour+min+sec;
 	}
 
-	int NewMoon(int moon)
+	int DaysBeforeMonth(int saved)
 	{
-		int cMoon;
+		int month;
 			
-		if(moon == 1)
+		if(saved == 1)
 		{
-			cMoon = GameData.GetInstance.LastMonth;
+			month = GameData.GetInstance.LastMonth;
 		}
 		else
 		{
-			cMoon = System.DateTime.Now.Month;
+			month = System.DateTime.Now.Month;
 		}
 		
-		int Moon;
+		int days;
 		
-		switch(cMoon)
+		switch(month)
 		{
 		case 1:
-			Moon = 0;
+			days = 0;
 			break;
 		case 2:
-			Moon = 31;
+			days = 31;
 			break;
 		case 3:
-			Moon = 59;
+			days = 59;
 			break;
 		case 4:
-			Moon = 90;
+			days = 90;
 			break;
 		case 5:
-			Moon = 120;
+			days = 120;
 			break;
 		case 6:
-			Moon = 151;
+			days = 151;
 			break;
 		case 7:
-			Moon = 181;
+			days = 181;
 			break;
 		case 8:
-			Moon = 212;
+			days = 212;
 			break;
 		case 9:
-			Moon = 243;
+			days = 243;
 			break;
 		case 10:
-			Moon = 273;
+			days = 273;
 			break;
 		case 11:
-			Moon = 304;
+			days = 304;
 			break;
 		case 12:
-			Moon = 334;
+			days = 334;
 			break;
 		default:
-			Moon = 0;
+			days = 0;
 			break;		
 		}
 		
-		return Moon;
+		return days;
 	}
 
 	public static void SaveTimeNow()
@@ -309,8 +306,8 @@ public class MyCoin : MonoBehaviour
 		min1 = GameData.GetInstance.TimeCountDown/60 - min10*10;
 		sec1 = GameData.GetInstance.TimeCountDown%60 - sec10*10;
 		
-		HeartTime.GetComponent<UILabel>().text = min10.ToString() + string.Empty +
-										min1.ToString() + ":" + sec10.ToString() + string.Empty +
+		HeartTime.GetComponent<UILabel>().text = min10.ToString() +
+										min1.ToString() + ":" + sec10.ToString() +
 										sec1.ToString();
 
 		//해당 시간이 다되면
