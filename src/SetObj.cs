@@ -17,7 +17,7 @@ public class SetObj : MonoBehaviour
 		// ObjNum is clamped to 1 to 5, the size setObj is expected to have.
 		if(ObjNum > maxObjNum)
 		{
-			ObjNum = 5;
+			ObjNum = maxObjNum;
 		}
 		if(ObjNum < 1)
 		{
@@ -28,7 +28,7 @@ public class SetObj : MonoBehaviour
 		// spread over 30 units, e.g. ObjNum 3 gives steps of 10.
 		for(int i = 0; i < ObjNum-1; i++)
 		{
-			setObj[i].transform.localPosition = new Vector3(Random.Range(firstValue,SecondValue) + (float)i*(30.0f/ObjNum), 0, 0);
+			setObj[i].transform.localPosition = new Vector3(Random.Range(firstValue,SecondValue) + i*(30.0f/ObjNum), 0, 0);
 		}
 		DeleteNum = maxObjNum - ObjNum;
 		for(int i = 0; i < DeleteNum; i++)
@@ -41,8 +41,8 @@ public class SetObj : MonoBehaviour
 
 		if(bhaveOtherObj == true)
 		{
-			int temp = Random.Range(0,ObjNum);
-			otherObj.transform.localPosition = new Vector3(setObj[temp].transform.localPosition.x, 0, 0);
+			int rnd = Random.Range(0,ObjNum);
+			otherObj.transform.localPosition = new Vector3(setObj[rnd].transform.localPosition.x, 0, 0);
 		}
 
 	}
