@@ -19,17 +19,17 @@ public class GetGold : MonoBehaviour {
 	{
 		if (col.gameObject.tag == "Player")
 		{
-			int temp = GameData.GetInstance.Gold;
+			int total = GameData.GetInstance.Gold;
 			if(playerCtr.isFever)
 			{
 				// Fever doubles the coin value, e.g. gold 5 adds 10.
-				temp += gold*2;
+				total += gold*2;
 			}
 			else
 			{
-				temp += gold;
+				total += gold;
 			}
-			GameData.GetInstance.Gold = temp;
+			GameData.GetInstance.Gold = total;
 			print ("Gold = " + GameData.GetInstance.Gold);
 			// Destroyed on first contact so the same coin cannot be counted twice.
 			Destroy(this.gameObject);

@@ -19,17 +19,17 @@ public class GetScore : MonoBehaviour {
 	{
 		if (col.gameObject.tag == "Player")
 		{
-			int temp = GameData.GetInstance.Score;
+			int total = GameData.GetInstance.Score;
 			if(playerCtr.isFever)
 			{
 				// Fever doubles the points, e.g. point 50 adds 100.
-				temp += point*2;
+				total += point*2;
 			}
 			else
 			{
-				temp += point;
+				total += point;
 			}
-			GameData.GetInstance.Score = temp;
+			GameData.GetInstance.Score = total;
 			print ("Score = " + GameData.GetInstance.Score);
 			// Destroyed on first contact so the same pickup cannot score twice.
 			Destroy(this.gameObject);
