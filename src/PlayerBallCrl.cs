@@ -35,7 +35,7 @@ public class PlayerBallCrl : MonoBehaviour {
 			{
 				// isJump makes the leftover ball spawn once per airborne spell, not every frame.
 				isJump = true;
-				GameObject backballInstance = Instantiate(backball, transform.position, Quaternion.identity) as GameObject;
+				Instantiate(backball, transform.position, Quaternion.identity);
 			}
 			Rotateball.GetComponent<SpriteRenderer>().enabled = false;
 		}

@@ -32,7 +32,7 @@ public class PlayerCtr : MonoBehaviour
 	public AudioClip clearsfx;
 	public bool bisPlayerDie;
 
-	// Conbo
+	// Combo
 	public 		int					Combo;
 	public bool	bisCombo;
 	public float	ComboTime;
@@ -393,7 +393,7 @@ public class PlayerCtr : MonoBehaviour
 			{
 				audio.PlayOneShot(goldSfx);
 			}
-			GameObject goldEffectInstance = Instantiate(getGoldEffect, transform.position, Quaternion.identity) as GameObject;
+			Instantiate(getGoldEffect, transform.position, Quaternion.identity);
 		}
 	}
 
