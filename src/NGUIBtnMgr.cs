@@ -103,18 +103,18 @@ public class NGUIBtnMgr : MonoBehaviour
 
 	void CoinPlusButton()
 	{
-        Common();
+        OpenPopup();
 	}
 	void GoldPlusButton()
 	{
-        Common();
+        OpenPopup();
 	}
 
     void ShopButton()
     {
-        Common();
+        OpenPopup();
     }
-    void Common()
+    void OpenPopup()
     {
         popup.SetActive(true);
         button.SetActive(false);
