@@ -516,15 +516,14 @@ public class GameManager : MonoBehaviour {
 			{
 				instBeforeEnemyObj = instEnemyObj;
 			}
+			EnemyObj.GetComponent<SetObj>().ObjNum = (int)f_objNum + 1;
 			if(Stage <= 14)
 			{
-				EnemyObj.GetComponent<SetObj>().ObjNum = (int)f_objNum + 1;
 				EnemyObj.GetComponent<SetObj>().firstValue = 10;
 				EnemyObj.GetComponent<SetObj>().SecondValue = 10;
 			}
 			else
 			{
-				EnemyObj.GetComponent<SetObj>().ObjNum = (int)f_objNum + 1;
 				EnemyObj.GetComponent<SetObj>().firstValue = 4;
 				EnemyObj.GetComponent<SetObj>().SecondValue = 8;
 			}
